@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+namespace Britenia.Utilities
+{
+    public class AsyncPrefabFromResource : MonoBehaviour
+    {
+        public static void Instantiate(string prefabName)
+        {
+            Instantiate(prefabName, Vector3.zero, Quaternion.identity, null);
+        }
+
+        public static void Instantiate(string prefabName, Vector3 position, Quaternion rotation)
+        {
+            Instantiate(prefabName, position, rotation, null);
+        }
+
+        /// <summary>
+        /// Creates a throwaway "PrefabLoader" object to host the coroutine, so this works from
+        /// static code; the object destroys itself once the prefab is spawned.
+        /// </summary>
+        public static void Instantiate(string prefabName, Vector3 position, Quaternion rotation, Action<GameObject> onReadyCallback)
+        {
+            AsyncPrefabFromResource loader = GameObjectUtilties.CreateObjectWithBehaviour<AsyncPrefabFromResource>("PrefabLoader");
+            loader.StartCoroutine(loader.AsyncInstantiate(prefabName, position, rotation, onReadyCallback));
+        }
+
+        private IEnumerator AsyncInstantiate(string prefabName, Vector3 position, Quaternion rotation, Action<GameObject> onReadyCallback)
+        {
+            Debug.Log("Starting load");
+            ResourceRequest resourceRequest = Resources.LoadAsync(prefabName);
+            yield return resourceRequest;
+            Debug.Log("resource ready");
+            // The cast yields null if the loaded asset is not a GameObject, and the callback then
+            // receives null.
+            GameObject foo = UnityEngine.Object.Instantiate(resourceRequest.asset, position, rotation) as GameObject;
+            if (onReadyCallback != null) {
+                onReadyCallback(foo);
+            }
+            // Runs after the callback, so the loader object only lives for the duration of one
+            // load.
+            Destroy(this.gameObject);
+        }
+    }
+}
