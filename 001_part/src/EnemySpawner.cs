@@ -184,7 +184,14 @@ public class EnemySpawner : MonoBehaviour
 
 	public virtual void TopEnemyInvoke6()
 	{
+		enemyIns6 = (GameObject) GameObject.Instantiate(enemy6, GameObject.Find("Enemy_Origin_pt6").transform.position, UnityEngine.Quaternion.identity);
 		startInsEnemy6 = true;
+	}
+
+	public virtual void TopEnemyInvoke7()
+	{
+		enemyIns7 = (GameObject) GameObject.Instantiate(enemy7, GameObject.Find("Enemy_Origin_pt7").transform.position, UnityEngine.Quaternion.identity);
+		startInsEnemy7 = true;
 	}
 
 	public virtual void TopEnemyInvoke8()

@@ -26,7 +26,6 @@ namespace Britenia.Analytics
             foreach (var kv in gameState)
             {
                 HandleGameStateKV(kv);
-                BriteniaSDK.UnityInterfaceClass.CallStatic("SubmitGameState", kv.Key, kv.Value);
             }
             
         }
