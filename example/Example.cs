@@ -148,7 +148,6 @@ public static class Example
     {
         string[] words = line.Trim().Split(' ');
         string rest = words.Length > 1 ? line.Trim().Substring(words[0].Length + 1) : "";
-        Camera camera = null;
         switch (words[0])
         {
             case "tap": Host.TapPoint = new Vector2(Number(words[1]), Number(words[2])); break;
@@ -188,7 +187,7 @@ public static class Example
                 BriteniaSDK.Analytics.SetGameState(state);
                 break;
             case "fade":
-                camera = GameObject.Find("Main Camera").GetComponent<Camera>();
+                Camera camera = GameObject.Find("Main Camera").GetComponent<Camera>();
                 if (rest == "out") ScreenFade.GetCameraFadeObjects(camera).FadeOut();
                 else if (rest == "in") ScreenFade.GetCameraFadeObjects(camera).FadeIn();
                 else ScreenFade.ClearFades(camera);
