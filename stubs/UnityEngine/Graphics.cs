@@ -131,13 +131,11 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
-        public Rect rect;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite sprite = new Sprite();
             sprite.texture = texture;
-            sprite.rect = rect;
             return sprite;
         }
     }
@@ -170,11 +168,6 @@ namespace UnityEngine
         public static bool Button(Rect position, Texture image)
         {
             return Button(position, image, skin.button);
-        }
-
-        public static bool Button(Rect position, string text)
-        {
-            return Button(position, text, skin.button);
         }
 
         public static bool Button(Rect position, Texture image, GUIStyle style)
