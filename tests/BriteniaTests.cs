@@ -61,9 +61,15 @@ public class BriteniaTests : Scene
         Do("wait 0");
         Assert.Equal(new[] { "p2 app 1", "ad 2 of p2", "p2" }, new[] { fetched[0].AppName, fetched[1].AppDescription, fetched[1].AppFlags[0] });
         Assert.Equal(1, fetched[0].GetThumbnail(EThumbnailSize.Large).texture.width);
+        Assert.Equal(new Vector2(0.5f, 0.5f), fetched[0].GetThumbnail(EThumbnailSize.Large).pivot);
         BriteniaSDK.Ads.LoadAd(fetched);
         Do("wait 0");
         Assert.Equal(new[] { "ad service: load a playlist of 2 ads", "log: OnAdReady" }, Host.Effects.GetRange(2, 2));
+        string placement = null;
+        BriteniaSDK.Ads.FetchAds("", 1, (ads, placementID) => { fetched = ads; placement = placementID; });
+        Do("wait 0");
+        Assert.Empty(fetched);
+        Assert.Equal("", placement);
     }
 
     [Fact]
@@ -129,7 +135,8 @@ public class BriteniaTests : Scene
         Assert.NotNull(GameObject.Find("Cube(Clone)"));
         Assert.Null(GameObject.Find("PrefabLoader"));
         Do("prefab Nope", "wait 0");
-        Assert.Equal("error: ArgumentException: The Object you want to instantiate is null.", Host.Effects[Host.Effects.Count - 1]);
+        Assert.Equal("log: resource ready", Host.Effects[Host.Effects.Count - 1]);
+        Assert.Null(GameObject.Find("PrefabLoader"));
     }
 
     [Fact]

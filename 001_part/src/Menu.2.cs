@@ -32,21 +32,21 @@ public class Menu1 : MonoBehaviour
     #region External
     public Menu1()
     {
-        // Screen size is read once, at construction. Every Rect in OnGUI scales from this size and
-        // does not follow later resolution or orientation changes.
-        SW = Screen.width;
-        SH = Screen.height;
         istexTryMe = true;
         closeDialog = true;
-        // Square in the bottom-left corner, sized from screen height. With SH = 720 it is 184.32
-        // px wide and its top sits at y = 535.68.
-        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
     }
     #endregion
 
     #region Inherited
     public void Start()
     {
+        // Screen size is read once, at start. Every Rect in OnGUI scales from this size and
+        // does not follow later resolution or orientation changes.
+        SW = Screen.width;
+        SH = Screen.height;
+        // Square in the bottom-left corner, sized from screen height. With SH = 720 it is 184.32
+        // px wide and its top sits at y = 535.68.
+        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
         // Restores normal game speed in case an earlier scene left Time.timeScale changed.
         Time.timeScale = 1;
 
@@ -240,17 +240,17 @@ public class Menu2 : MonoBehaviour
     #region External
     public Menu2()
     {
-        SW = Screen.width;
-        SH = Screen.height;
         istexTryMe = true;
         closeDialog = true;
-        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
     }
     #endregion
 
     #region Inherited
     public void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
+        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
         Time.timeScale = 1;
 
         if (PlayerPrefs.GetString("MusicOn") == "False")
@@ -451,17 +451,17 @@ public class Menu4 : MonoBehaviour
     #region External
     public Menu4()
     {
-        SW = Screen.width;
-        SH = Screen.height;
         istexTryMe = true;
         closeDialog = true;
-        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
     }
     #endregion
 
     #region Inherited
     public void Start()
     {
+        SW = Screen.width;
+        SH = Screen.height;
+        rectTryMe = new Rect(0, Screen.height - Screen.height * .256f, Screen.height * .256f, Screen.height * .256f);
         // Requests the display ad before the prefs are normalized.
         loadDisplayAd();
         Time.timeScale = 1;

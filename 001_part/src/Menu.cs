@@ -30,19 +30,19 @@ public class Menu : MonoBehaviour
     public AudioClip buttonClick;
 	public bool closeDialog = true;
 
+	public Menu()
+    {
+		istexTryMe = true;
+	}
+
 	/// <summary>
 	/// Screen size is read once here, so later resolution or orientation changes do not move the
 	/// layout.
 	/// </summary>
-	public Menu()
+	public virtual void Start()
     {
 		SW = Screen.width;
 		SH = Screen.height;
-		istexTryMe = true;
-	}
-
-	public virtual void Start()
-    {
 		// Time scale persists across scene loads, so it is reset here to run the menu at normal
 		// speed.
 		Time.timeScale = 1;

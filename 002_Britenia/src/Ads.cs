@@ -226,7 +226,7 @@ namespace Britenia
                 // A null Java array comes back as a raw pointer of zero, which is treated as not
                 // viewed.
                 var result = _adsObject.Call<AndroidJavaObject>("ConsumeLastAdViewResultAsBinary");
-                if (result.GetRawObject().ToInt32() == 0) return new AdViewResult(false);
+                if (result.GetRawObject() == IntPtr.Zero) return new AdViewResult(false);
                 var bytes = AndroidJNIHelper.ConvertFromJNIArray<byte[]>(result.GetRawObject());
                 // Only the first byte is read; a value of 1 means the ad was viewed.
                 var adViewResult = new AdViewResult(bytes[0] == 1);
@@ -324,7 +324,7 @@ namespace Britenia
         {
             // A null result yields an empty array with the placement ID, so callers never receive
             // null here.
-            if (arrayObject.GetRawObject().ToInt32() == 0)
+            if (arrayObject == null || arrayObject.GetRawObject() == IntPtr.Zero)
             {
                 if (_callback != null) _callback(new AdObjects.Ad[0], _placementID);
                 return;

@@ -11,6 +11,7 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         static readonly List<object> _raw = new List<object>();
+        const long Handles = 0x700000000000;
         internal object _object;
         internal Type _class;
 
@@ -35,13 +36,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A small handle that AndroidJNIHelper resolves; 0 for a Java null.
+        /// A handle that AndroidJNIHelper resolves, above 32 bits as on a 64-bit device; 0 for a
+        /// Java null.
         /// </summary>
         public IntPtr GetRawObject()
         {
             if (_object == null) return IntPtr.Zero;
             _raw.Add(_object);
-            return new IntPtr(_raw.Count);
+            return new IntPtr(Handles + _raw.Count);
         }
 
         public void Dispose()
@@ -50,7 +52,7 @@ namespace UnityEngine
 
         internal static object Raw(IntPtr handle)
         {
-            return _raw[handle.ToInt32() - 1];
+            return _raw[(int)(handle.ToInt64() - Handles) - 1];
         }
 
         internal static AndroidJavaObject Wrap(object javaObject)
@@ -136,7 +138,7 @@ namespace UnityEngine
             object[] passed = new object[args.Length];
             for (int i = 0; i < args.Length; i++)
             {
-                bool plain = args[i] is string || (args[i] != null && args[i].GetType().IsPrimitive);
+                bool plain = args[i] == null || args[i] is string || args[i].GetType().IsPrimitive;
                 passed[i] = plain ? args[i] : AndroidJavaObject.Wrap(args[i]);
             }
             MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -63,10 +63,21 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// As in Unity, the size may not be read in a MonoBehaviour constructor.
+    /// </summary>
     public static class Screen
     {
-        public static int width;
-        public static int height;
+        static int _width, _height;
+        internal static bool InConstructor;
+
+        public static int width { get { Check("get_width"); return _width; } set { _width = value; } }
+        public static int height { get { Check("get_height"); return _height; } set { _height = value; } }
+
+        static void Check(string name)
+        {
+            if (InConstructor) throw new Exception(name + " is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
+        }
     }
 
     public static class Input

@@ -131,11 +131,14 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture;
+        /// <summary>In pixels from the rect's corner; Create takes it as a fraction of the rect.</summary>
+        public Vector2 pivot;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
             Sprite sprite = new Sprite();
             sprite.texture = texture;
+            sprite.pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
             return sprite;
         }
     }

@@ -104,7 +104,16 @@ namespace UnityEngine
         /// </summary>
         public T AddComponent<T>() where T : Component
         {
-            T c = (T)Activator.CreateInstance(typeof(T));
+            Screen.InConstructor = true;
+            T c;
+            try
+            {
+                c = (T)Activator.CreateInstance(typeof(T));
+            }
+            finally
+            {
+                Screen.InConstructor = false;
+            }
             c.gameObject = this;
             components.Add(c);
             if (!asset) Host.Awaken(c);

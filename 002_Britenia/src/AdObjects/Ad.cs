@@ -79,7 +79,7 @@ namespace Britenia.AdObjects
                 // image.
                 Texture2D tex = new Texture2D(2, 2);
                 tex.LoadImage(buffer);
-                _thumbnail = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(tex.width / 2, tex.height / 2));
+                _thumbnail = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
             }
         }
 

@@ -32,7 +32,8 @@ namespace Britenia.Analytics
 
         private void HandleGameStateKV(KeyValuePair<string,object> kv)
         {
-            // A null value throws here, since GetType is called on it.
+            // A null value has no type to map, so it is skipped.
+            if (kv.Value == null) return;
             Type t = kv.Value.GetType();
             if(t == typeof(string) || t == typeof(String))
             {

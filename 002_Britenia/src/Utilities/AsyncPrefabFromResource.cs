@@ -32,9 +32,9 @@ namespace Britenia.Utilities
             ResourceRequest resourceRequest = Resources.LoadAsync(prefabName);
             yield return resourceRequest;
             Debug.Log("resource ready");
-            // The cast yields null if the loaded asset is not a GameObject, and the callback then
+            // A missing asset, or one that is not a GameObject, gives null, and the callback then
             // receives null.
-            GameObject foo = UnityEngine.Object.Instantiate(resourceRequest.asset, position, rotation) as GameObject;
+            GameObject foo = resourceRequest.asset == null ? null : UnityEngine.Object.Instantiate(resourceRequest.asset, position, rotation) as GameObject;
             if (onReadyCallback != null) {
                 onReadyCallback(foo);
             }
