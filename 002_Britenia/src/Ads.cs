@@ -66,9 +66,9 @@ namespace Britenia
             _adsObject = _sdkClass.GetStatic<AndroidJavaObject>("Ads");
             
             _eventListener = new BriteniaAdEventListener();
-            // The listener's ready signal is routed through OnSceneLoaded so OnAdReady fires on
+            // The listener's ready signal is routed through AdReady so OnAdReady fires on
             // the game thread.
-            _eventListener.AdReady += OnSceneLoaded;
+            _eventListener.AdReady += AdReady;
             _eventListener.AdError += AdError;
         }
 
@@ -175,7 +175,7 @@ namespace Britenia
             }
         }
 
-        private void OnSceneLoaded()
+        private void AdReady()
         {
             // Java callbacks arrive off the Unity main thread, so the event is queued for the game
             // thread.
