@@ -93,7 +93,7 @@ public class Menu : MonoBehaviour
 
 	public virtual void OnGUI()
     {
-		GUI.DrawTexture(new Rect((float)0, (float)0, SW, SH), spalsh);
+		GUI.DrawTexture(new Rect(0, 0, SW, SH), spalsh);
 		GUI.skin = mySkin;
 		// The quit prompt takes precedence over the settings dialog. Both draw over the splash.
 		if (isQuit)
@@ -149,7 +149,7 @@ public class Menu : MonoBehaviour
         }
 		else
 		{
-            GUI.DrawTexture(new Rect((float)0, (float)0, SW, SH), Background);
+            GUI.DrawTexture(new Rect(0, 0, SW, SH), Background);
 			if (GUI.Button(new Rect(SW * 0.12f, SH * 0.58f, SW * 0.18f, SH * 0.1f), string.Empty, mySkin.customStyles[3]))
 			{
 				isSetting = true;

@@ -92,7 +92,7 @@ public class SettingsOverlay : MonoBehaviour
             // This writes into the shared skin, so every button drawn after it, the close button
             // included, uses the play style.
             GUI.skin.button = play;
-			GUILayout.Button(PlayButtonIcon, new GUILayoutOption[]{});
+			GUILayout.Button(PlayButtonIcon);
 			if (GUI.Button(new Rect((Screen.width / 1.18f), Screen.height / 22, (Screen.width / 5.5f), (Screen.height / 5.5f)), closeBtn))
 			{
 				issetting = false;

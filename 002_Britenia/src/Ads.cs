@@ -164,7 +164,7 @@ namespace Britenia
                                 IsLeavingForAd = true;
                                 // The flag stays set until OnAdSceneFinished clears it when the ad
                                 // activity returns.
-                                var activity = BriteniaActivity.StartActivity(adDisplayMode);
+                                BriteniaActivity.StartActivity(adDisplayMode);
                             }
                         });
                 }

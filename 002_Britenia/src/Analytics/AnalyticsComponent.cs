@@ -37,7 +37,7 @@ namespace Britenia.Analytics
             Type t = kv.Value.GetType();
             if(t == typeof(string) || t == typeof(String))
             {
-                BriteniaSDK.UnityInterfaceClass.CallStatic("SubmitGameState", kv.Key, (string)kv.Value);
+                BriteniaSDK.UnityInterfaceClass.CallStatic("SubmitGameState", kv.Key, kv.Value);
             }
             else if(t == typeof(float) || t == typeof(double))
             {
@@ -46,7 +46,7 @@ namespace Britenia.Analytics
             }
             else if(t == typeof(bool))
             {
-                BriteniaSDK.UnityInterfaceClass.CallStatic("SubmitGameState", kv.Key, (bool)kv.Value);
+                BriteniaSDK.UnityInterfaceClass.CallStatic("SubmitGameState", kv.Key, kv.Value);
             }
             else if(t == typeof(byte) || t == typeof(short) || t == typeof(int) || t == typeof(sbyte) || t == typeof(ushort) || t == typeof(uint))
             {

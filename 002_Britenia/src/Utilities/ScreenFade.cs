@@ -151,7 +151,7 @@ namespace Britenia.Utilities
             ScreenFade cameraFadeObjects = camera.GetComponent<ScreenFade>();
             if (cameraFadeObjects == null)
             {
-                cameraFadeObjects = (ScreenFade)camera.gameObject.AddComponent<ScreenFade>();
+                cameraFadeObjects = camera.gameObject.AddComponent<ScreenFade>();
             }
             return cameraFadeObjects;
         }
