@@ -9,7 +9,7 @@ public class Menu : MonoBehaviour
     public Texture spalsh;
     public Texture settingDialog;
 	private bool isSetting;
-	private bool isCLicked;
+	private bool isClicked;
     public Texture musicOnText;
     public Texture musicOffText;
     public Texture texSoundOn;

@@ -34,9 +34,9 @@ namespace Britenia.Utilities
             Debug.Log("resource ready");
             // A missing asset, or one that is not a GameObject, gives null, and the callback then
             // receives null.
-            GameObject foo = resourceRequest.asset == null ? null : UnityEngine.Object.Instantiate(resourceRequest.asset, position, rotation) as GameObject;
+            GameObject instance = resourceRequest.asset == null ? null : UnityEngine.Object.Instantiate(resourceRequest.asset, position, rotation) as GameObject;
             if (onReadyCallback != null) {
-                onReadyCallback(foo);
+                onReadyCallback(instance);
             }
             // Runs after the callback, so the loader object only lives for the duration of one
             // load.
