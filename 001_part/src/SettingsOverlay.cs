@@ -110,10 +110,4 @@ public class SettingsOverlay : MonoBehaviour
 
 	public virtual void Main() {
 	}
-
-	public SettingsOverlay() {
-	}
-
-	static SettingsOverlay() {
-	}
 }
